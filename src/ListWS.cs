@@ -9,6 +9,164 @@ namespace PrireNor.PM.Common {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="ListsSoap", Namespace="http://schemas.microsoft.com/sharepoint/soap/")]
+    public partial class ListWS : System.Web.Services.Protocols.SoapHttpClientProtocol
+    {
+
+        private System.Threading.SendOrPostCallback GetListItemChangesSinceTokenOperationCompleted;
+
+        private System.Threading.SendOrPostCallback UpdateListItemsOperationCompleted;
+
+        private System.Threading.SendOrPostCallback GetAttachmentCollectionOperationCompleted;
+
+        private System.Threading.SendOrPostCallback GetListContentTypesOperationCompleted;
+
+        public ListWS()
+        {
+        }
+
+        public event GetListItemChangesSinceTokenCompletedEventHandler GetListItemChangesSinceTokenCompleted;
+
+        public event UpdateListItemsCompletedEventHandler UpdateListItemsCompleted;
+
+        public event GetAttachmentCollectionCompletedEventHandler GetAttachmentCollectionCompleted;
+
+        public event GetListContentTypesCompletedEventHandler GetListContentTypesCompleted;
+
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.microsoft.com/sharepoint/soap/GetListCollection", RequestNamespace="http://schemas.microsoft.com/sharepoint/soap/", ResponseNamespace="http://schemas.microsoft.com/sharepoint/soap/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Xml.XmlNode GetListCollection()
+        {
+            object[] results = this.Invoke("GetListCollection", new object[0]);
+            return ((System.Xml.XmlNode)(results[0]));
+        }
+
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.microsoft.com/sharepoint/soap/GetListItemChangesSinceToken", RequestNamespace="http://schemas.microsoft.com/sharepoint/soap/", ResponseNamespace="http://schemas.microsoft.com/sharepoint/soap/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Xml.XmlNode GetListItemChangesSinceToken(string listName, string viewName, System.Xml.XmlNode query, System.Xml.XmlNode viewFields, string rowLimit, System.Xml.XmlNode queryOptions, string changeToken, System.Xml.XmlNode contains)
+        {
+            object[] results = this.Invoke("GetListItemChangesSinceToken", new object[] {listName, viewName, query, viewFields, rowLimit, queryOptions, changeToken, contains});
+            return ((System.Xml.XmlNode)(results[0]));
+        }
+
+        public void GetListItemChangesSinceTokenAsync(string listName, string viewName, System.Xml.XmlNode query, System.Xml.XmlNode viewFields, string rowLimit, System.Xml.XmlNode queryOptions, string changeToken, System.Xml.XmlNode contains)
+        {
+            this.GetListItemChangesSinceTokenAsync(listName, viewName, query, viewFields, rowLimit, queryOptions, changeToken, contains, null);
+        }
+
+        public void GetListItemChangesSinceTokenAsync(string listName, string viewName, System.Xml.XmlNode query, System.Xml.XmlNode viewFields, string rowLimit, System.Xml.XmlNode queryOptions, string changeToken, System.Xml.XmlNode contains, object userState)
+        {
+            if ((this.GetListItemChangesSinceTokenOperationCompleted == null))
+            {
+                this.GetListItemChangesSinceTokenOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetListItemChangesSinceTokenOperationCompleted);
+            }
+            this.InvokeAsync("GetListItemChangesSinceToken", new object[] {listName, viewName, query, viewFields, rowLimit, queryOptions, changeToken, contains}, this.GetListItemChangesSinceTokenOperationCompleted, userState);
+        }
+
+        private void OnGetListItemChangesSinceTokenOperationCompleted(object arg)
+        {
+            if ((this.GetListItemChangesSinceTokenCompleted != null))
+            {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetListItemChangesSinceTokenCompleted(this, new GetListItemChangesSinceTokenCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.microsoft.com/sharepoint/soap/UpdateListItems", RequestNamespace="http://schemas.microsoft.com/sharepoint/soap/", ResponseNamespace="http://schemas.microsoft.com/sharepoint/soap/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Xml.XmlNode UpdateListItems(string listName, System.Xml.XmlNode updates)
+        {
+            object[] results = this.Invoke("UpdateListItems", new object[] {listName, updates});
+            return ((System.Xml.XmlNode)(results[0]));
+        }
+
+        public void UpdateListItemsAsync(string listName, System.Xml.XmlNode updates)
+        {
+            this.UpdateListItemsAsync(listName, updates, null);
+        }
+
+        public void UpdateListItemsAsync(string listName, System.Xml.XmlNode updates, object userState)
+        {
+            if ((this.UpdateListItemsOperationCompleted == null))
+            {
+                this.UpdateListItemsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnUpdateListItemsOperationCompleted);
+            }
+            this.InvokeAsync("UpdateListItems", new object[] {listName, updates}, this.UpdateListItemsOperationCompleted, userState);
+        }
+
+        private void OnUpdateListItemsOperationCompleted(object arg)
+        {
+            if ((this.UpdateListItemsCompleted != null))
+            {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.UpdateListItemsCompleted(this, new UpdateListItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.microsoft.com/sharepoint/soap/GetAttachmentCollection", RequestNamespace="http://schemas.microsoft.com/sharepoint/soap/", ResponseNamespace="http://schemas.microsoft.com/sharepoint/soap/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Xml.XmlNode GetAttachmentCollection(string listName, string listItemID)
+        {
+            object[] results = this.Invoke("GetAttachmentCollection", new object[] {listName, listItemID});
+            return ((System.Xml.XmlNode)(results[0]));
+        }
+
+        public void GetAttachmentCollectionAsync(string listName, string listItemID)
+        {
+            this.GetAttachmentCollectionAsync(listName, listItemID, null);
+        }
+
+        public void GetAttachmentCollectionAsync(string listName, string listItemID, object userState)
+        {
+            if ((this.GetAttachmentCollectionOperationCompleted == null))
+            {
+                this.GetAttachmentCollectionOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetAttachmentCollectionOperationCompleted);
+            }
+            this.InvokeAsync("GetAttachmentCollection", new object[] {listName, listItemID}, this.GetAttachmentCollectionOperationCompleted, userState);
+        }
+
+        private void OnGetAttachmentCollectionOperationCompleted(object arg)
+        {
+            if ((this.GetAttachmentCollectionCompleted != null))
+            {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetAttachmentCollectionCompleted(this, new GetAttachmentCollectionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.microsoft.com/sharepoint/soap/GetListContentTypes", RequestNamespace="http://schemas.microsoft.com/sharepoint/soap/", ResponseNamespace="http://schemas.microsoft.com/sharepoint/soap/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Xml.XmlNode GetListContentTypes(string listName, string contentTypeId)
+        {
+            object[] results = this.Invoke("GetListContentTypes", new object[] {listName, contentTypeId});
+            return ((System.Xml.XmlNode)(results[0]));
+        }
+
+        public void GetListContentTypesAsync(string listName, string contentTypeId)
+        {
+            this.GetListContentTypesAsync(listName, contentTypeId, null);
+        }
+
+        public void GetListContentTypesAsync(string listName, string contentTypeId, object userState)
+        {
+            if ((this.GetListContentTypesOperationCompleted == null))
+            {
+                this.GetListContentTypesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetListContentTypesOperationCompleted);
+            }
+            this.InvokeAsync("GetListContentTypes", new object[] {listName, contentTypeId}, this.GetListContentTypesOperationCompleted, userState);
+        }
+
+        private void OnGetListContentTypesOperationCompleted(object arg)
+        {
+            if ((this.GetListContentTypesCompleted != null))
+            {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetListContentTypesCompleted(this, new GetListContentTypesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
+    public delegate void GetListItemChangesSinceTokenCompletedEventHandler(object sender, GetListItemChangesSinceTokenCompletedEventArgs e);
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
     public class GetListItemChangesSinceTokenCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
     {
         
@@ -29,6 +187,9 @@ namespace PrireNor.PM.Common {
             }
         }
     }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
+    public delegate void UpdateListItemsCompletedEventHandler(object sender, UpdateListItemsCompletedEventArgs e);
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -55,6 +216,9 @@ namespace PrireNor.PM.Common {
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
+    public delegate void GetAttachmentCollectionCompletedEventHandler(object sender, GetAttachmentCollectionCompletedEventArgs e);
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public class GetAttachmentCollectionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
@@ -77,6 +241,9 @@ namespace PrireNor.PM.Common {
             }
         }
     }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
+    public delegate void GetListContentTypesCompletedEventHandler(object sender, GetListContentTypesCompletedEventArgs e);
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -419,7 +586,11 @@ namespace PrireNor.PM.Common
             }
             catch (WebException ex)
             {
-                throw new Exception(ex.Message);
+                if (!fileInfo.m_ensureFolders)
+                {
+                    throw new Exception(ex.Message);
+                }
+                uploaded = false;
             }
             return uploaded;
         }
