@@ -306,7 +306,7 @@ namespace PrireNor.PM.Common
             WebRequest request = WebRequest.Create(url);
             request.Credentials = m_credentials;
 
-            host = "http://" + request.RequestUri.Host;
+            host = request.RequestUri.Scheme + "://" + request.RequestUri.Host;
 
             if (request.RequestUri.Port > 0)
             {
@@ -340,7 +340,14 @@ namespace PrireNor.PM.Common
                     url = url + fileInfo.URI.Segments[i];
                     if (i > 1)
                     {
-                        this.CreateFolder(url);
+                        try
+                        {
+                            this.CreateFolder(url);
+                        }
+                        catch (Exception)
+                        {
+                            //it may exist already
+                        }
                     }
                 }
                 uploaded = this.TryToUpload(fileInfo);
@@ -360,7 +367,7 @@ namespace PrireNor.PM.Common
                     sWsdlSource = source;
                 }
                 else
-                    if (source.StartsWith("http://"))
+                    if (source.StartsWith("http://") || source.StartsWith("https://"))
                     {
                         //source is URL, then load resource in text-format
                         sWsdlSource = this.GetWsdlFromUrl(source);
@@ -636,9 +643,9 @@ namespace PrireNor.PM.Common
 
                 //read content wsdl
                 char[] wsdlDocument = new char[(int)objWsdlFile.Length];
-                objReadFile.ReadBlock(wsdlDocument, 0, (int)objWsdlFile.Length);
+                int read = objReadFile.ReadBlock(wsdlDocument, 0, (int)objWsdlFile.Length);
                 objReadFile.Close();
-                return new string(wsdlDocument);
+                return new string(wsdlDocument, 0, read);
             }
             else
             {

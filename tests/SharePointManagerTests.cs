@@ -78,8 +78,8 @@ namespace PrireNor.PM.Common.Tests
         public void UploadCreatesMissingFoldersUnlessTurnedOff()
         {
             SharePointManager manager = Manager("secret");
-            Assert.True(manager.Upload(m_url + "Process Models/Sales/Orders/order.bpmn", new byte[] { 1 }, null));
-            Assert.True(File.Exists(Local("Process Models/Sales/Orders/order.bpmn")));
+            Assert.True(manager.Upload(m_url + "Shared Documents/2026/Sales/Orders/order.bpmn", new byte[] { 1 }, null));
+            Assert.True(File.Exists(Local("Shared Documents/2026/Sales/Orders/order.bpmn")));
 
             FileInfoSP file = new FileInfoSP(m_url + "Process Models/Missing/order.bpmn", new byte[] { 1 }, null);
             file.m_ensureFolders = false;
@@ -91,6 +91,7 @@ namespace PrireNor.PM.Common.Tests
         {
             Assert.Equal(new[] { "Process Models", "Shared Documents" }, Manager("secret").GetDocumentLibraries(m_url));
             Assert.Equal(Message("SPManger_ErrorConnection"), Assert.Throws<Exception>(() => Manager("wrong").GetDocumentLibraries(m_url)).Message);
+            Assert.Equal("https://localhost:443", new SharePointManager("https://localhost/", "modeler", "secret").Host);
         }
 
         [Fact]
@@ -123,6 +124,7 @@ namespace PrireNor.PM.Common.Tests
             manager.ValidateWsdl(wsdl);
             manager.ValidateWsdl(Local("Shared Documents/service.wsdl"));
             manager.ValidateWsdl(m_url + "Shared Documents/service.wsdl");
+            Assert.Throws<WebException>(() => manager.ValidateWsdl("https" + m_url.Substring(4) + "Shared Documents/service.wsdl"));
 
             Assert.Throws<Exception>(() => manager.ValidateWsdl(Local("Shared Documents/service.txt")));
             Assert.Equal(Message("SPManager_InfIncorrect"), Assert.Throws<Exception>(() => Manager("wrong").ValidateWsdl(m_url + "Shared Documents/service.wsdl")).Message);
