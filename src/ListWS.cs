@@ -402,9 +402,9 @@ namespace PrireNor.PM.Common
 
                 //Put the url of the initial SharePoint site
                 objListWSDL.Url = host + "/_vti_bin/lists.asmx";
-                List<string> arrayList = new List<string>();
-                XmlNode o = objListWSDL.GetListCollection();
-                foreach (XmlNode child in o.ChildNodes)
+                List<string> libraries = new List<string>();
+                XmlNode lists = objListWSDL.GetListCollection();
+                foreach (XmlNode child in lists.ChildNodes)
                 {
                     //Get Document Library with ServerTemplate= 101
                     if (Convert.ToInt32(child.Attributes["ServerTemplate"].Value) == 101)
@@ -413,11 +413,11 @@ namespace PrireNor.PM.Common
                         bool hidden = (child.Attributes["Hidden"].Value == "False" ? false : true);
                         if (!hidden)
                         {
-                            arrayList.Add(child.Attributes["Title"].Value);
+                            libraries.Add(child.Attributes["Title"].Value);
                         }
                     }
                 }
-                return arrayList;
+                return libraries;
             }
             catch (Exception)
             {
@@ -550,14 +550,14 @@ namespace PrireNor.PM.Common
                 request.Method = "PUT";
                 byte[] buffer = new byte[1024];
 
-                using (Stream reader = request.GetRequestStream())
+                using (Stream requestStream = request.GetRequestStream())
                 {
                     using (MemoryStream ms = new MemoryStream(fileInfo.m_bytes))
                     {
                         int bytes_read = ms.Read(buffer, 0, buffer.Length);
                         while (bytes_read > 0)
                         {
-                            reader.Write(buffer, 0, bytes_read);
+                            requestStream.Write(buffer, 0, bytes_read);
                             bytes_read = ms.Read(buffer, 0, buffer.Length);
                         }
                     }
@@ -613,9 +613,9 @@ namespace PrireNor.PM.Common
                 }
 
                 WebResponse response = request.GetResponse();
-                Stream read = response.GetResponseStream();
+                Stream responseStream = response.GetResponseStream();
                 Encoding encode = System.Text.Encoding.GetEncoding("utf-8");
-                StreamReader readStream = new StreamReader(read, encode);
+                StreamReader readStream = new StreamReader(responseStream, encode);
                 string readWsdl = readStream.ReadToEnd();
                 readStream.Close();
                 return readWsdl;
