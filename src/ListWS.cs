@@ -381,8 +381,7 @@ namespace PrireNor.PM.Common
             {
                 if (wex.Message.Contains("401") || wex.Message.Contains("407") || wex.Message.Contains("unauthorized") || wex.Message.Contains("authentication"))
                 {
-                    string message = PrireNor.PM.Common.Resources.Messages.SPManager_InfIncorrect;
-                    throw new Exception(message);
+                    throw new Exception(Resources.Messages.SPManager_InfIncorrect);
                 }
                 else
                     throw wex;
@@ -410,7 +409,7 @@ namespace PrireNor.PM.Common
                     if (Convert.ToInt32(child.Attributes["ServerTemplate"].Value) == 101)
                     {
                         //Get Document Library Not Visible
-                        bool hidden = (child.Attributes["Hidden"].Value == "False" ? false : true);
+                        bool hidden = child.Attributes["Hidden"].Value != "False";
                         if (!hidden)
                         {
                             libraries.Add(child.Attributes["Title"].Value);
@@ -571,7 +570,7 @@ namespace PrireNor.PM.Common
                     // set the properties
                     StringBuilder sbCommands = new StringBuilder();
                     sbCommands.Append("<Method ID='1' Cmd='Update'><Field Name='ID'/>");
-                    sbCommands.AppendFormat("<Field Name='FileRef'>{0}</Field>", System.Security.SecurityElement.Escape(Convert.ToString(fileInfo.m_URL)));
+                    sbCommands.AppendFormat("<Field Name='FileRef'>{0}</Field>", System.Security.SecurityElement.Escape(fileInfo.m_URL));
 
                     foreach (KeyValuePair<string, object> kvp in fileInfo.m_properties)
                     {
@@ -614,8 +613,7 @@ namespace PrireNor.PM.Common
 
                 WebResponse response = request.GetResponse();
                 Stream responseStream = response.GetResponseStream();
-                Encoding encode = System.Text.Encoding.GetEncoding("utf-8");
-                StreamReader readStream = new StreamReader(responseStream, encode);
+                StreamReader readStream = new StreamReader(responseStream, Encoding.UTF8);
                 string readWsdl = readStream.ReadToEnd();
                 readStream.Close();
                 return readWsdl;
@@ -643,14 +641,13 @@ namespace PrireNor.PM.Common
 
                 //read content wsdl
                 char[] wsdlDocument = new char[(int)objWsdlFile.Length];
-                int read = objReadFile.ReadBlock(wsdlDocument, 0, (int)objWsdlFile.Length);
+                int read = objReadFile.ReadBlock(wsdlDocument, 0, wsdlDocument.Length);
                 objReadFile.Close();
                 return new string(wsdlDocument, 0, read);
             }
             else
             {
-                string message_Arg = " CDynamicWebService_NotWSDL";
-                throw new Exception(message_Arg);
+                throw new Exception(" CDynamicWebService_NotWSDL");
             }
         }
 
